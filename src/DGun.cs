@@ -135,6 +135,7 @@ public class DGun : MonoBehaviour
         GunConf gc = GetGunConf(Name);
         if (gc == null)
             return null;
+        Dplayer.LoadPlayerData();
         if (gc.Currency == "Gold")
         {
             if (Dplayer.PlayerLocalData.GoldCoin < gc.Price)

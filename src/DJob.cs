@@ -164,6 +164,7 @@ public class DJob : MonoBehaviour
 
     private static void UpdateDplayer(string Type, int Number)
     {
+        Dplayer.LoadPlayerData();
         if (Type == "Gold")
         {
             Dplayer.PlayerLocalData.GoldCoin += Number;

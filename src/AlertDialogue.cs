@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AlertDialogue : MonoBehaviour {
+
+	public int Price;
+	public string GoodType;	//Diamond/Gold
+}
