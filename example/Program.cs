@@ -27,7 +27,7 @@ public static class Program
     {
         string[] words = line.Trim().Split(' ', 2);
         string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
-        GameObject target = Host.Find(arg, words[0] == "click");
+        GameObject target = words[0] == "click" || words[0] == "show" ? Host.Find(arg, words[0] == "click") : null;
         if (words[0] == "load")
         {
             Application.LoadLevel(arg);

@@ -16,7 +16,6 @@ public class PanelIcon : MonoBehaviour {
 	{
 		GameObject Icon=new GameObject(Name);
 		Icon.transform.parent=transform;
-		Icon.transform.localScale=new Vector3(1f,1f,1f);
 		Icon.AddComponent<UISprite>().spriteName=Name+"_icon";
 	}
 	

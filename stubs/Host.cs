@@ -23,7 +23,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: a scene asked for by LoadLevel replaces the current one, pending Starts run, then
-        /// the clock moves on by seconds x Time.timeScale and due Invokes and Destroys run.
+        /// the game clock moves on by seconds x Time.timeScale and due Invokes and Destroys run.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -79,7 +79,7 @@ namespace UnityEngine
 
         internal static void After(float seconds, GameObject owner, Action act)
         {
-            timed.Add((clock + seconds * Time.timeScale, owner, act));
+            timed.Add((clock + seconds, owner, act));
         }
 
         /// <summary>Awake runs once for each component of an active object in the scene.</summary>
