@@ -66,9 +66,9 @@ public class GunItemButton : MonoBehaviour {
 				
 				// Throws if the second part is not an integer; zero or less also ends the click
 				// without a dialogue.
-				int IsEnoughfAdvertToday=int.Parse(ResultArray[1]);
+				int Price=int.Parse(ResultArray[1]);
 
-				if(IsEnoughfAdvertToday<1)
+				if(Price<1)
 				{
 					return;
 				}
@@ -159,7 +159,7 @@ public class GunItemButton : MonoBehaviour {
 		Dialogue.name="BuyGunDialogue";
 		
 		// Throws if windows/Content1 is not in the scene.
-		GameObject Father = GameObject.Find ("windows/Content1") as GameObject;
+		GameObject Father = GameObject.Find ("windows/Content1");
 		Dialogue.transform.parent=Father.transform;
 		Dialogue.transform.localPosition=new Vector3(0,0,0);
 		Dialogue.transform.localScale = new Vector3(1f,1f,1f);
