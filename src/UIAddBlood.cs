@@ -6,7 +6,7 @@ public class UIAddBlood : MonoBehaviour {
     private string PressName;
     private GameObject FallDiamond;
     private string FallDiamondPath = "Prefabs/diamond-2";
-    private string AlertDiamondDialogueDPath = "UIRes/AlertDiamondDialogue";
+    private string AlertDiamondDialoguePath = "UIRes/AlertDiamondDialogue";
 
     void Start() {
         NormalName = transform.Find("Background").GetComponent<UISprite>().spriteName;
@@ -62,13 +62,11 @@ public class UIAddBlood : MonoBehaviour {
     }
 
     void OpenDialoue() {
-        string path = AlertDiamondDialogueDPath;
-        string dialogueName = "AlertDiamondDialogue";
-        GameObject prefab = Resources.Load<GameObject>(path);
+        GameObject prefab = Resources.Load<GameObject>(AlertDiamondDialoguePath);
         GameObject dialogue = Instantiate(prefab) as GameObject;
         GameObject parent = GameObject.Find("Anchor/Panel/Dialogue");
         dialogue.transform.parent = parent.transform;
-        dialogue.name = dialogueName;
+        dialogue.name = "AlertDiamondDialogue";
         dialogue.transform.localScale = new Vector3(1f, 1f, 1f);
         // The dialog sells 45 of the "Diamond" good type.
         dialogue.GetComponent<AlertDialogue>().Price = 45;
