@@ -66,12 +66,10 @@ public class DGun : MonoBehaviour
         }
         else
         {
-            string str = LinesStr[0];
-            PlayGuns = JsonMapper.ToObject<GunArchive>(str);
+            PlayGuns = JsonMapper.ToObject<GunArchive>(LinesStr[0]);
             // The saved archive has to match the hash kept in PlayerPrefs; if it does not, the app
             // quits.
-            bool ch = CheckGunData();
-            if (ch == false)
+            if (CheckGunData() == false)
                 Application.Quit();
         }
     }
@@ -196,23 +194,19 @@ public class DGun : MonoBehaviour
             return 0.0f;
         }
         float result = 0;
-        double tmp = 0;
         switch (Param)
         {
             case "ExpendGold":
                 result = gc.ExpendGold;
                 break;
             case "ShootSpeed":
-                tmp = (double)gc.ShootSpeed + ((double)2 * DSkill.GetSkillVal("ShootSpeed"));
-                result = (float)tmp;
+                result = (float)(gc.ShootSpeed + 2 * DSkill.GetSkillVal("ShootSpeed"));
                 break;
             case "Attack":
-                tmp = (double)gc.Attack * ((double)1 + DSkill.GetSkillVal("Hurt"));
-                result = (float)tmp;
+                result = (float)(gc.Attack * (1 + DSkill.GetSkillVal("Hurt")));
                 break;
             case "Interval":
-                tmp = (double)gc.Interval * ((double)1 - DSkill.GetSkillVal("ShootSpeed") / (double)2);
-                result = (float)tmp;
+                result = (float)(gc.Interval * (1 - DSkill.GetSkillVal("ShootSpeed") / 2));
                 break;
             case "Bursts":
                 result = gc.Bursts;
@@ -308,8 +302,7 @@ public class DGun : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        string Name = "UIRes/GunItem";
-        GameObject BkObject = Resources.Load(Name) as GameObject;
+        GameObject BkObject = Resources.Load("UIRes/GunItem") as GameObject;
         InitLoadedGun();
         InitGun();
         int i = 0;

@@ -78,12 +78,11 @@ public class DLeve : MonoBehaviour
     {
         string Name = "SysData/";
         Dplayer.LoadPlayerData();
-        TextAsset ta;
         Name += ("World" + Dplayer.PlayerLocalLeve.World + "/");
         Name += ("Diff" + Dplayer.PlayerLocalLeve.Difficulty+ "/");
         Name += ("Map" + Dplayer.PlayerLocalLeve.Map + "/");
         Name += ("Leve" + Dplayer.PlayerLocalLeve.Leve);
-        ta = Resources.Load(Name) as TextAsset;
+        TextAsset ta = Resources.Load(Name) as TextAsset;
         DataLeve = JsonMapper.ToObject<Leves>(ta.text);
     }
 

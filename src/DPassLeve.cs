@@ -56,8 +56,7 @@ public class DPassLeve : MonoBehaviour
         }
         else
         {
-            string str = LinesStr[0];
-            ListPl = JsonMapper.ToObject<List<PassL>>(str);
+            ListPl = JsonMapper.ToObject<List<PassL>>(LinesStr[0]);
         }
     }
 

@@ -13,7 +13,7 @@ public class LoadBgMusic : MonoBehaviour {
 		string path="UIRes/BackGroundMusic";
 		
 		//尝试获取已存在的BackGroundMusic
-		BgMusic=GameObject.FindGameObjectWithTag("BackGroundMusic") as GameObject;
+		BgMusic=GameObject.FindGameObjectWithTag("BackGroundMusic");
 		
 		//没有获取到时，尝试从文件中加载。
 		if(BgMusic==null)
